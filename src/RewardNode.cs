@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class RewardNode : MonoBehaviour {
+    /// <summary>
+    /// 观看视频成功
+    /// </summary>
+    public void RewardSuccess() {
+		Constant.instance.rewardEvent.Invoke ();
+    }
+    /// <summary>
+    /// 购买成功
+    /// </summary>
+    public void buySuccess() {
+		Constant.instance.orderEvent.Invoke ();
+    }
+	static UnityEngine.Events.UnityAction ar;
+
+	// Use this for initialization
+	void Start() {
+		// Kept across scene loads so host callbacks can always reach this object.
+		DontDestroyOnLoad (this);
+	}
+
+	private void test() {
+		Constant.instance.rewardEvent.RemoveAllListeners();
+		Constant.instance.rewardEvent.AddListener(delegate{   
+			
+		});
+		Constant.instance.openVideo (0);
+	}
+	static UnityEngine.Events.UnityAction at;
+	private void test2() {
+		Constant.instance.orderEvent.RemoveAllListeners();
+		Constant.instance.orderEvent.AddListener(delegate {
+
+		});
+		Constant.instance.pay (0);
+	}
+}
