@@ -294,6 +294,7 @@ public class UIManager : MonoBehaviour
 
 	public void Next()
 	{
+		isNext = true;
 		SceneManager.LoadScene ("MainMenu");
     }
 	public void rateUs()

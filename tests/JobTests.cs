@@ -398,6 +398,18 @@ public class JobTests
 	}
 
 	[Fact]
+	public void NextOpensTheLevelPanelAndHomeTheMainPanel ()
+	{
+		foreach (string button in new[] { "Next", "cHome" }) {
+			Race ();
+			Play ("enter endPoint", "wait 3.1", "click " + button, "wait 0.1");
+			Assert.Equal ("MainMenu", Scene);
+			Assert.Equal (button == "Next", Shown ("LevelPanel"));
+			Assert.True (Obj ("level2").GetComponent<Button> ().interactable);
+		}
+	}
+
+	[Fact]
 	public void RewardedVideosGrantTheirOwnRewardOnly ()
 	{
 		Race ();
