@@ -334,11 +334,15 @@ public class JobTests
 		Race ();
 		Play ("click Jump");
 		Assert.Equal (0, UIManager.Instance.totalJumps);
-		Play ("enter hurdle", "click Jump", "click Jump");
-		string label = new[] { "Jumps+3", "Jumps+2", "Jumps+1" }.Single (Shown);
-		Assert.Equal (label.Last () - '0', UIManager.Instance.totalJumps);
-		Play ("wait 1.1");
-		Assert.False (Shown (label));
+		// The label is drawn at random: enough hurdles to see each of the three.
+		for (int i = 0; i < 20; i++) {
+			int before = UIManager.Instance.totalJumps;
+			Play ("enter hurdle", "click Jump", "click Jump");
+			string label = new[] { "Jumps+3", "Jumps+2", "Jumps+1" }.Single (Shown);
+			Assert.Equal (label.Last () - '0', UIManager.Instance.totalJumps - before);
+			Play ("wait 1.1");
+			Assert.False (Shown (label));
+		}
 	}
 
 	[Fact]
@@ -385,8 +389,9 @@ public class JobTests
 	public void PauseMenuStopsResumesRestartsAndLeaves ()
 	{
 		Race ();
-		Play ("click tapIns", "click Pause");
+		Play ("click tapIns");
 		Assert.False (Shown ("tapIns"));
+		Play ("click Pause");
 		Assert.Equal ((true, false, 0f), (Shown ("PausePanel"), Shown ("HUD"), Time.timeScale));
 		Play ("click Resume");
 		Assert.Equal ((false, true, 1f), (Shown ("PausePanel"), Shown ("HUD"), Time.timeScale));
