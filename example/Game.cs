@@ -15,7 +15,11 @@ public static class Game
 	{
 		Start (args);
 		for (string line; (line = Console.ReadLine ()) != null;) {
-			Do (line);
+			try {
+				Do (line);
+			} catch (Exception e) when (e is FormatException || e is NullReferenceException) {
+				Console.WriteLine ("can't do here: " + line);
+			}
 		}
 	}
 
@@ -36,7 +40,7 @@ public static class Game
 	public static void Do (string line)
 	{
 		string[] words = line.Trim ().Split (' ', 2);
-		string arg = words.Last ();
+		string arg = words.Length > 1 ? words [1] : "";
 		switch (words [0]) {
 		case "wait":
 			Engine.Run (float.Parse (arg, CultureInfo.InvariantCulture));

@@ -50,8 +50,11 @@ public static class Scenes
 	static void Menu ()
 	{
 		lerp_cam_main cam = Go ("Main Camera").AddComponent<lerp_cam_main> ();
-		cam.points = Enumerable.Range (0, 5).Select (i => Go ("BikeView" + i).transform).ToList ();
-		cam.points.ForEach (p => p.position = new Vector3 (cam.points.IndexOf (p) * 4, 2, -6));
+		cam.points = new List<Transform> ();
+		for (int i = 0; i < 5; i++) {
+			cam.points.Add (Go ("BikeView" + i).transform);
+			cam.points [i].position = new Vector3 (i * 4, 2, -6);
+		}
 		Sound ("Music").Play ();
 
 		MainMenu m = Go ("MainMenu").AddComponent<MainMenu> ();
@@ -73,9 +76,15 @@ public static class Scenes
 			Button b = Btn (kind.ToString (), p [0]);
 			ButtonMgr mgr = b.gameObject.AddComponent<ButtonMgr> ();
 			mgr.name = kind;
-			b.onClick.AddListener (kind == ButtonMgr.BTN.REWARD ? () => m.onButtonClick ("Reward") : kind == ButtonMgr.BTN.ORDER ? m.removeadsfn
-				: kind == ButtonMgr.BTN.MOREGAME ? mgr.more : kind == ButtonMgr.BTN.YINSI ? mgr.clickYS : kind == ButtonMgr.BTN.EXIT ? mgr.exit : delegate { });
+			b.onClick.AddListener (kind switch {
+				ButtonMgr.BTN.REWARD => () => m.onButtonClick ("Reward"),
+				ButtonMgr.BTN.MOREGAME => mgr.more,
+				ButtonMgr.BTN.YINSI => mgr.clickYS,
+				ButtonMgr.BTN.EXIT => mgr.exit,
+				_ => delegate { }
+			});
 		}
+		m.removeadsbtn = Btn ("removeads", p [0], m.removeadsfn).gameObject;
 
 		Btn ("Back", p [1], () => m.onButtonClick ("Back"));
 		Btn ("lvl", p [1], () => m.onButtonClick ("lvl"));

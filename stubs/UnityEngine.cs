@@ -57,7 +57,7 @@ namespace UnityEngine
 
 		public bool activeSelf => self;
 		public bool activeInHierarchy => self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		public bool active { get => activeInHierarchy; set => SetActive (value); }
+		public bool active { set => SetActive (value); }
 
 		public void SetActive (bool value)
 		{
