@@ -60,7 +60,7 @@ namespace UnityEngine
 
 		public static IEnumerable<GameObject> Active () => objects.Where (g => g.activeInHierarchy).ToArray ();
 
-		static IEnumerable<MonoBehaviour> Running () => Active ().SelectMany (g => g.components.OfType<MonoBehaviour> ()).Where (m => m.enabled).ToArray ();
+		static IEnumerable<MonoBehaviour> Running () => Active ().SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToArray ();
 
 		static void Frame ()
 		{
