@@ -74,8 +74,8 @@ namespace UnityEngine
 			}
 			for (int i = 0; i < invokes.Count; i++) {
 				var (target, method, time) = invokes [i];
-				invokes [i] = (target, method, time - Time.deltaTime);
-				if (time - Time.deltaTime <= 0) {
+				invokes [i] = (target, method, time -= Time.deltaTime);
+				if (time <= 0) {
 					invokes.RemoveAt (i--);
 					if (target) {
 						Call (target, method);
@@ -142,7 +142,7 @@ namespace UnityEngine
 			}
 		}
 
-		static Transform Root (this Transform t) => t.parent == null ? t : t.parent.Root ();
+		internal static Transform Root (this Transform t) => t.parent == null ? t : t.parent.Root ();
 
 		// Calls a script's method by name, public or private; what it throws is logged.
 		internal static void Call (MonoBehaviour m, string method, object arg = null)

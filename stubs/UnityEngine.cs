@@ -32,11 +32,7 @@ namespace UnityEngine
 		// Keeps the root of the object's hierarchy through scene loads.
 		public static void DontDestroyOnLoad (Object o)
 		{
-			Transform t = o is Component c ? c.transform : ((GameObject)o).transform;
-			while (t.parent != null) {
-				t = t.parent;
-			}
-			Engine.kept.Add (t.gameObject);
+			Engine.kept.Add ((o is Component c ? c.transform : ((GameObject)o).transform).Root ().gameObject);
 		}
 	}
 
