@@ -39,6 +39,13 @@ public class MainMenu : MonoBehaviour {
 		} else {
 			btnSound.image.sprite = soundOn;
 		}
+		AudioListener.pause = PlayerPrefs.GetInt ("sound") == 1;
+		if (PlayerPrefs.GetInt ("music") == 1) {	// Setting the required music sprite, and stopping the music when it is off
+			btnMusic.image.sprite = musicOff;
+			GameObject.Find ("Music").GetComponent<AudioSource> ().Stop ();
+		} else {
+			btnMusic.image.sprite = musicOn;
+		}
 		// Unlocks level buttons 0 through the saved "lvl" value, so "lvl" must stay below the
 		// number of children of lvl.
 		for (int i = 0; i <= PlayerPrefs.GetInt ("lvl"); i++) {
@@ -194,9 +201,8 @@ public class MainMenu : MonoBehaviour {
 
 	public void soundSwitch()		// Sound Controls
 	{
-		// Flips the global audio pause as well as the saved flag; if the two get out of step, the
-		// icon shows the opposite state.
-		AudioListener.pause = !AudioListener.pause;
+		// The global audio pause follows the saved flag, so the sound and the icon stay in step.
+		AudioListener.pause = PlayerPrefs.GetInt ("sound") == 0;
 		if (PlayerPrefs.GetInt ("sound") == 0) {
 			btnSound.image.sprite = soundOff;
 			PlayerPrefs.SetInt ("sound", 1);

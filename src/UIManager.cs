@@ -230,13 +230,12 @@ public class UIManager : MonoBehaviour
 				}
 			}
 
+			if (bReward == true)
+			{
+				freeCoin.SetActive(true);
+			}
+			Constant.instance.changeState(3);
 		}
-
-        if (bReward == true)
-        {
-            freeCoin.SetActive(true);
-        }
-        Constant.instance.changeState(3);
     }
 
 	public void Pause()

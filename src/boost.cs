@@ -17,10 +17,9 @@ public class boost : MonoBehaviour {
 
 	}
 	
-	// Update is called once per frame
-	void Update () {
-		// The force is added once per rendered frame, so the total push depends on frame rate.
-		rb.AddForce (Vector3.forward * 200f);  
+	// FixedUpdate is called once per physics step, so the push does not depend on frame rate
+	void FixedUpdate () {
+		rb.AddForce (Vector3.forward * thrust);  
 
 	}
 }

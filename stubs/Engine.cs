@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's player loop, for the host program: scenes in build order,
-// frames of a fixed length, the script lifecycle, Invoke and key presses.
+// frames of a fixed length (one physics step each), the script lifecycle, Invoke and key presses.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -69,8 +69,10 @@ namespace UnityEngine
 				m.started = true;
 				Call (m, "Start");
 			}
-			foreach (MonoBehaviour m in Running ().Where (m => m.started && m && m.isActiveAndEnabled)) {
-				Call (m, "Update");
+			foreach (string method in new[] { "FixedUpdate", "Update" }) {
+				foreach (MonoBehaviour m in Running ().Where (m => m.started && m && m.isActiveAndEnabled)) {
+					Call (m, method);
+				}
 			}
 			for (int i = 0; i < invokes.Count; i++) {
 				var (target, method, time) = invokes [i];

@@ -173,9 +173,18 @@ public class JobTests
 		Assert.True (Obj ("Music").GetComponent<AudioSource> ().isPlaying);
 		Play ("click soundSwitch");
 		Assert.Equal ((1, "soundOff", true), (PlayerPrefs.GetInt ("sound"), sound.image.sprite.name, AudioListener.pause));
+		Play ("click soundOff", "click soundSwitch");
+		Assert.Equal ((1, "soundOff", true), (PlayerPrefs.GetInt ("sound"), sound.image.sprite.name, AudioListener.pause));
 		AudioListener.pause = false;
 		Play ("click Back", "click Play", "click lvl", "click level1", "wait 1.6");
 		Assert.True (AudioListener.pause);
+		// Both off, then the game starts afresh: the menu is silent and the icons show off.
+		Start ();
+		PlayerPrefs.SetInt ("sound", 1);
+		PlayerPrefs.SetInt ("music", 1);
+		Play ("wait 3.1");
+		Assert.Equal ((true, false), (AudioListener.pause, Obj ("Music").GetComponent<AudioSource> ().isPlaying));
+		Assert.Equal (("soundOff", "musicOff"), (Obj ("soundOff").GetComponent<Button> ().image.sprite.name, Obj ("musicOff").GetComponent<Button> ().image.sprite.name));
 	}
 
 	[Fact]
@@ -258,6 +267,9 @@ public class JobTests
 		Play ("wait 0.3");
 		Assert.Equal ("0", Text ("TimerText"));
 		Assert.True (Shown ("FailPanel"));
+		// The free coin is given once; the timer still at zero does not offer it again.
+		Play ("click clickGetCoin", "wait 0.1", "click clickGetCoin");
+		Assert.Equal ((200, false), (PlayerPrefs.GetInt ("score"), Shown ("FreeCoinPanel")));
 	}
 
 	[Fact]
