@@ -115,7 +115,7 @@ public class CollisionManager : MonoBehaviour {
 		if (other.gameObject.tag == "diamond") {
 			// Each diamond adds 500 to the score; the pickup is destroyed so it cannot be counted
 			// twice.
-			UIManager.a+= 500;
+			UIManager.levelScore+= 500;
 			GameObject.Find ("Pickdiamond").GetComponent<AudioSource>().Play ();
 			Destroy (other.gameObject);
 		}

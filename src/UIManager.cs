@@ -31,7 +31,7 @@ public class UIManager : MonoBehaviour
 	public GameObject Player1;
 	public GameObject Player2;
 
-	public static int a;
+	public static int levelScore;
     public Text diamondstext;
 
     public bool bReward;
@@ -73,7 +73,7 @@ public class UIManager : MonoBehaviour
 
 	void Start()
 	{
-		a = 0;
+		levelScore = 0;
 
 		if (PlayerPrefs.GetInt ("Removeads") == 0) 
 		{
@@ -133,7 +133,7 @@ public class UIManager : MonoBehaviour
 
     void Update()
 	{
-        diamondstext.text = a.ToString();
+        diamondstext.text = levelScore.ToString();
 
     }
 
@@ -154,26 +154,26 @@ public class UIManager : MonoBehaviour
 			// text unchanged.
 			if (MainMenu.currentlvl > 0 && MainMenu.currentlvl < 4)
 			{
-				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + a);
-				lvlCompleteText [0].text = a.ToString ();
+				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + levelScore);
+				lvlCompleteText [0].text = levelScore.ToString ();
 			}
 
 			if (MainMenu.currentlvl > 3 && MainMenu.currentlvl < 7)
 			{
-				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + a);
-				lvlCompleteText [0].text = a.ToString ();
+				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + levelScore);
+				lvlCompleteText [0].text = levelScore.ToString ();
 			}
 
 			if (MainMenu.currentlvl > 6 && MainMenu.currentlvl < 8)
 			{
-				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + a);
-				lvlCompleteText [0].text = a.ToString ();
+				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + levelScore);
+				lvlCompleteText [0].text = levelScore.ToString ();
 			}
 
 			if (MainMenu.currentlvl > 7 && MainMenu.currentlvl < 13)
 			{
-				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + a);
-				lvlCompleteText [0].text = a.ToString ();
+				PlayerPrefs.SetInt ("score", PlayerPrefs.GetInt ("score") + levelScore);
+				lvlCompleteText [0].text = levelScore.ToString ();
 			}
 
 			HUD.SetActive (false);
@@ -359,11 +359,11 @@ public class UIManager : MonoBehaviour
     public void getDouble()
     {
         doubleBtn.SetActive(false);
-        // The score already got a at completion, so this adds it a second time. For example, with
-        // a = 50 the score gains 100 in total and the text shows 100.
-        PlayerPrefs.SetInt("score", (PlayerPrefs.GetInt("score") + a) );
-        a *= 2;
-        lvlCompleteText[0].text = a.ToString();
+        // The score already got levelScore at completion, so this adds it a second time. For
+        // example, with levelScore = 50 the score gains 100 in total and the text shows 100.
+        PlayerPrefs.SetInt("score", (PlayerPrefs.GetInt("score") + levelScore) );
+        levelScore *= 2;
+        lvlCompleteText[0].text = levelScore.ToString();
     }
 
     public void closeFreeCoin()
