@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class Timer_Script : MonoBehaviour {
 
 	public Text countdowntext,timer;
-	private int abc;
+	private int secondsLeft;
 	private float Count;
 	private float Zero;
 	public static bool islvlfail;
@@ -50,17 +50,17 @@ public class Timer_Script : MonoBehaviour {
 	public void TimerStart()
 	{
 		Count -= Time.deltaTime;
-		abc = (int)Count;
+		secondsLeft = (int)Count;
 		// Shown as minutes:seconds, for example 115 s gives "1:55".
-		timer.text = string.Format("{0}:{1:00}", abc / 60, abc % 60);
+		timer.text = string.Format("{0}:{1:00}", secondsLeft / 60, secondsLeft % 60);
 		// The countdown shows the last five seconds down to zero.
-		if (abc < 6) {
+		if (secondsLeft < 6) {
 			countdowntext.gameObject.SetActive (true);
 			countdowntext.text = ((int)Count).ToString();
 		}
 		// This branch runs every frame once time is up, so levelFail is called again on each
 		// frame.
-		if (abc <= 0) {
+		if (secondsLeft <= 0) {
 			countdowntext.gameObject.SetActive (false);           
 			timer.text = Zero.ToString();
 			UIManager.Instance.levelFail ();
