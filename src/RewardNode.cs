@@ -13,7 +13,6 @@ public class RewardNode : MonoBehaviour {
     public void buySuccess() {
 		Constant.instance.orderEvent.Invoke ();
     }
-	static UnityEngine.Events.UnityAction ar;
 
 	// Use this for initialization
 	void Start() {
@@ -28,7 +27,6 @@ public class RewardNode : MonoBehaviour {
 		});
 		Constant.instance.openVideo (0);
 	}
-	static UnityEngine.Events.UnityAction at;
 	private void test2() {
 		Constant.instance.orderEvent.RemoveAllListeners();
 		Constant.instance.orderEvent.AddListener(delegate {
